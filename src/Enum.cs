@@ -167,3 +167,18 @@ public enum TutorialTipType {
     Type_6 = 5,
     Type_7 = 6
 }
+
+public enum TaskStatus
+{
+    NoActivate = 0,
+    Completed = 1,
+    IsComplete = 3
+}
+
+public enum DialyStatus
+{
+    NoTask = 0,
+    Tasking = 1,
+    Received = 2,
+    NoStart = 3
+}

@@ -68,6 +68,7 @@ public class GameLevelData
     public void BreakForCompleteRate()
     {
         BreakCount++;
+        GameTaskRecordData.Instantiate.DialyBreakCount++;
         // Each break adds one item's share. Example: itemCount 8 adds 0.125 per break, so 8 breaks
         // reach 1. The float sum may not land exactly on 1.
         CompleteRate += 1 / (float)this.CurLevelGameGld.itemCount;

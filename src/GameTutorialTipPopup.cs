@@ -2,15 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum TutorialTipType
-{
-    DragBall,
-    PushLever,
-    BreakBrick,
-    PushGear,
-    Finish
-}
-
 /// <summary>
 /// Tutorial overlay. One child of m_Tips is activated per TutorialTipType, indexed by enum value.
 /// </summary>

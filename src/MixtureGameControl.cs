@@ -42,6 +42,10 @@ public class MixtureGameControl : MonoBehaviour
         m_StoreBtn.OnUINormalBtnClick = OnStoreBtnClick;
         m_TaskBtn.OnUINormalBtnClick = OnTaskBtnClick;
         GameActionLibrary.OnMaxLevelChange += OnMaxLevelChange;
+        if (Debug.isDebugBuild)
+        {
+            InitDebug();
+        }
         foreach (var item in m_MixtureToolViews)
         {
             // A cell is unlocked while its index is below CurToolMaxLevel + 4. For example, with a
