@@ -61,14 +61,15 @@ public static class Program
                 }
             case "drag":
                 {
-                    var parts = c.Length > 2 ? c[2] : throw new ArgumentException("drag FROM TO");
+                    var target = c.Length > 2 ? c[2] : throw new ArgumentException("drag FROM TO");
                     var from = Find(c[1]);
-                    var to = Find(parts);
-                    if (from == null || to == null) return;
+                    if (from == null) return;
                     var data = Pointer(from);
                     EngineHost.Execute<IPointerDownHandler>(from, h => h.OnPointerDown(data));
                     EngineHost.Execute<IBeginDragHandler>(from, h => h.OnBeginDrag(data));
-                    data.position = to.transform.position;
+                    // The drop target may only show once the drag has begun (the recycle area).
+                    var to = Find(target);
+                    if (to != null) data.position = to.transform.position;
                     EngineHost.Execute<IDragHandler>(from, h => h.OnDrag(data));
                     EngineHost.Execute<IPointerUpHandler>(from, h => h.OnPointerUp(data));
                     EngineHost.Execute<IEndDragHandler>(from, h => h.OnEndDrag(data));
