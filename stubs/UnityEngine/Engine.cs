@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<Object> s_PendingDestroy = new List<Object>();
         static readonly List<(MonoBehaviour owner, string method, double time, float repeat)> s_Invokes = new List<(MonoBehaviour, string, double, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
-        static readonly HashSet<(int, int)> s_Touching = new HashSet<(int, int)>();
+        static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
         internal static string s_PendingScene;
         internal static int s_Phase; // 0 other, 1 end of frame
 
@@ -81,7 +81,7 @@ namespace UnityEngine
                         mb.m_Awoken = true;
                         Call(mb, "Awake");
                     }
-                    bool on = active && mb.enabled && g.activeInHierarchy;
+                    bool on = active && mb.enabled;
                     if (on && !mb.m_EnableCalled)
                     {
                         mb.m_EnableCalled = true;
@@ -300,7 +300,8 @@ namespace UnityEngine
                 if (!mb.m_Destroyed && mb.enabled) Call(mb, "OnTriggerEnter", b);
         }
 
-        internal static HashSet<(int, int)> Touching => s_Touching;
+        /// <summary>Collider pairs that overlapped at the last physics step.</summary>
+        internal static HashSet<(Collider, Collider)> Touching => s_Touching;
     }
 
     /// <summary>What the console player uses to do Unity's part: start, frames, application events.</summary>

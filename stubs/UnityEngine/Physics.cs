@@ -73,20 +73,19 @@ namespace UnityEngine
 
         internal static void Simulate()
         {
-            var colliders = Active().Select(c => (c, id: c.GetHashCode(), b: c.WorldBounds())).ToList();
-            var now = new HashSet<(int, int)>();
+            var colliders = Active().Select(c => (c, b: c.WorldBounds())).ToList();
+            var now = new HashSet<(Collider, Collider)>();
             var enters = new List<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    var (a, ida, ba) = colliders[i];
-                    var (b, idb, bb) = colliders[j];
+                    var (a, ba) = colliders[i];
+                    var (b, bb) = colliders[j];
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
                     if (ba.max.x < bb.min.x || bb.max.x < ba.min.x || ba.max.y < bb.min.y || bb.max.y < ba.min.y
                         || ba.max.z < bb.min.z || bb.max.z < ba.min.z) continue;
-                    var key = (Math.Min(ida, idb), Math.Max(ida, idb));
-                    now.Add(key);
-                    if (!Engine.Touching.Contains(key)) enters.Add((a, b));
+                    now.Add((a, b));
+                    if (!Engine.Touching.Contains((a, b))) enters.Add((a, b));
                 }
             Engine.Touching.Clear();
             Engine.Touching.UnionWith(now);

@@ -42,7 +42,13 @@ public sealed class GamePlayer
         };
         using var p = Process.Start(psi);
         var err = p.StandardError.ReadToEndAsync();
-        p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");
+        foreach (var command in commands.Split("; "))
+        {
+            // "away S": the player leaves the game alone for S real seconds (the clock the game reads).
+            if (command.StartsWith("away ")) { Thread.Sleep(TimeSpan.FromSeconds(double.Parse(command[5..]))); continue; }
+            p.StandardInput.WriteLine(command);
+            p.StandardInput.Flush();
+        }
         p.StandardInput.Close();
         Output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
