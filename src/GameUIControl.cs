@@ -67,7 +67,9 @@ public class GameUIControl : MonoBehaviour
 
     public void AddGlod()
     {
-        var glod = System.Numerics.BigInteger.Parse(GameGLDData.Instantiate.ToolItemDatas.GetToolBaseData(GameToolRecordData.Instantiate.CurSelectToolLevel).BreakOnceGlod);
+        // The round's hammer: the debug panel's tool in a test round, the equipped one otherwise.
+        int toolLevel = GameData.Instantiate.TestDebug ? GameData.Instantiate.DebugToolLevel : GameToolRecordData.Instantiate.CurSelectToolLevel;
+        var glod = System.Numerics.BigInteger.Parse(GameGLDData.Instantiate.ToolItemDatas.GetToolBaseData(toolLevel).BreakOnceGlod);
         GameGlodRecordData.Instantiate.BreakGlod += glod;
         GameAddBreakGlodControl.Create(m_AddEffectParent, glod);
         UpdateBreakView();
