@@ -29,25 +29,21 @@ namespace UnityEngine
     {
         static readonly List<Touch> s_Touches = new List<Touch>();
         static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
-        static bool s_MouseDown, s_MouseUp;
 
         public static int touchCount => s_Touches.Count;
         public static Touch GetTouch(int index) => s_Touches[index];
         public static Touch[] touches => s_Touches.ToArray();
-        public static Vector3 mousePosition { get; private set; }
-        public static bool GetMouseButtonDown(int button) => button == 0 && s_MouseDown;
-        public static bool GetMouseButtonUp(int button) => button == 0 && s_MouseUp;
+        // A touch screen: the mouse never moves or presses.
+        public static Vector3 mousePosition => Vector3.zero;
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
         public static bool GetKeyDown(KeyCode key) => s_KeysDown.Contains(key);
 
-        /// <summary>The player's finger for the coming frame (null: no touch).</summary>
+        /// <summary>The player's finger for the coming frame.</summary>
         public static void SetTouch(Vector2 position, TouchPhase phase)
         {
             s_Touches.Clear();
             s_Touches.Add(new Touch { fingerId = 0, position = position, phase = phase });
-        }
-        public static void SetMouse(Vector3 position, bool down, bool up)
-        {
-            mousePosition = position; s_MouseDown = down; s_MouseUp = up;
         }
         public static void PressKey(KeyCode key) => s_KeysDown.Add(key);
 
@@ -59,7 +55,6 @@ namespace UnityEngine
                 var t = s_Touches[i]; t.phase = TouchPhase.Stationary; s_Touches[i] = t;
             }
             s_KeysDown.Clear();
-            s_MouseDown = s_MouseUp = false;
         }
     }
 
@@ -98,7 +93,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Values[key] = value;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void Save()
         {

@@ -109,7 +109,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
         public T[] GetComponents<T>() => m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -140,7 +139,6 @@ namespace UnityEngine
         public bool CompareTag(string t) => m_GameObject.CompareTag(t);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
         internal Component ShallowCopy() => (Component)MemberwiseClone();
@@ -154,7 +152,6 @@ namespace UnityEngine
             get => m_Enabled;
             set { if (m_Enabled == value) return; m_Enabled = value; if (gameObject != null) Engine.RefreshActive(gameObject); }
         }
-        public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
     }
 
     public class Transform : Component
@@ -169,7 +166,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
         public Transform root => m_Parent == null ? this : m_Parent.root;
-        public int childCount => m_Children.Count;
         public Transform GetChild(int i) => m_Children[i];
 
         public void SetParent(Transform p) => SetParent(p, true);
