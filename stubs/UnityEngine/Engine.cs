@@ -231,7 +231,11 @@ namespace UnityEngine
             foreach (var c in src.m_Components.Where(c => !(c is Transform)))
             {
                 var copy = c.ShallowCopy();
-                if (copy is MonoBehaviour mb) { mb.m_Awoken = mb.m_EnableCalled = mb.m_Started = false; }
+                if (copy is MonoBehaviour mb)
+                {
+                    mb.m_Awoken = mb.m_EnableCalled = mb.m_Started = false;
+                    mb.m_Coroutines = new List<Coroutine>();
+                }
                 copy.Attach(go);
                 go.m_Components.Add(copy);
             }

@@ -267,7 +267,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_Awoken, m_EnableCalled, m_Started;
-        internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
+        internal List<Coroutine> m_Coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
