@@ -2,7 +2,7 @@
 public class RoundTests
 {
     /// <summary>Take the offline popup, then start the round from the board.</summary>
-    internal const string Play = "wait 3; click CloseBtn; wait 2; click PlayBtn; wait 1; ";
+    internal const string Play = BoardTests.Board + "click PlayBtn; wait 1; ";
     internal static long Num(string text) => long.Parse(text.Replace(",", ""));
 
     [Fact]
