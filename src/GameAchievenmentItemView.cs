@@ -172,11 +172,11 @@ public class GameAchievenmentItemView : MonoBehaviour
 
         GameTaskRecordData.Instantiate.SetAchievementStatus(m_AchievementData.ID, (int)DialyStatus.Received);
 
-        // The returned stage is used directly, so a not-started stage of this type has to exist
-        // when this runs.
+        // The last stage of a type has no not-started stage after it.
         GameAchievementData nAchievement = GameGLDData.Instantiate.AchievementDatas.GetNoStartAchievement(m_AchievementData.Type);
         // The next stage becomes NoTask, which shows its Go button.
-        GameTaskRecordData.Instantiate.SetAchievementStatus(nAchievement.ID, (int)DialyStatus.NoTask);
+        if (nAchievement != null)
+            GameTaskRecordData.Instantiate.SetAchievementStatus(nAchievement.ID, (int)DialyStatus.NoTask);
 
         switch (m_AchievementData.Type)
         {
@@ -197,8 +197,8 @@ public class GameAchievenmentItemView : MonoBehaviour
                 break;
         }
 
-        // Buttons refresh only when the gem fly effect finishes, so until then the Receive button
-        // stays as it was.
+        // The Receive button hides at once, so a second tap during the gem fly effect pays nothing.
+        UpdateStatus();
         GameGemMulitEffect nEffect = GameGemMulitEffect.Create(GamePopupParent.Instantiate.transform, m_GemImg.transform.position,
             GamePopupParent.Instantiate.GemView.IconPos, MoneyType.Gem, "");
         nEffect.OnMuiltEffectFinished = () =>

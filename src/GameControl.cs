@@ -270,6 +270,9 @@ public class GameControl : MonoBehaviour
         }
 
         ChangeGameStatus(GameStatus.Finished);
+        // Play time stops with the round; Revival's return to Play starts it again.
+        if (playTimeCoro != null)
+            StopCoroutine(playTimeCoro);
         GameTouchEventControl.m_CanTouch = false;
         m_ItemsControl.IsPlaying = false;
         m_ToolControl.IsPlaying = false;

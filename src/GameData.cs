@@ -84,7 +84,7 @@ public class GameData
     /// </summary>
     DateTime m_PauseGameDateTime = DateTime.MinValue;
 
-    List<string> numUnit = new List<string> {"K", "M", "B", "C", "D","E","F","G","H","I","J","K","L"};
+    List<string> numUnit = new List<string> {"K", "M", "B", "C", "D","E","F","G","H","I","J","L","N"};
     /// <summary>
     /// Numbers longer than seven formatted characters, that is at least 1,000,000, are cut at the
     /// second comma and given a unit whose index is the comma count minus two. Example:
@@ -93,7 +93,8 @@ public class GameData
     /// </summary>
     public string GetNumStr(BigInteger num)
     {
-        var str = string.Format("{0:N0}", num);
+        // Commas whatever the device language, as the cut below looks for them.
+        var str = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:N0}", num);
         if (str.Length > 7)//保留3位小数
         {
             string s1 = ",";

@@ -49,6 +49,8 @@ public class GameDialyTaskView : MonoBehaviour
         // Setting 1 marks today as claimed; GameTaskPopup.CheckTaskStatus advances to the next day
         // on a later date only when this is 1.
         GameTaskRecordData.Instantiate.CurDialyGot = 1;
+        // Both claim buttons hide at once, so a second tap during the gem effect pays nothing.
+        UpdateStatus();
 
         GameGemMulitEffect nEffect = GameGemMulitEffect.Create(GamePopupParent.Instantiate.transform, m_DialyViews[GameTaskRecordData.Instantiate.CurDialyCount - 1].transform.position,
             GamePopupParent.Instantiate.GemView.IconPos, MoneyType.Gem, "");
@@ -73,6 +75,7 @@ public class GameDialyTaskView : MonoBehaviour
                     GameGemRecordData.Instantiate.AddGem(nGemCount * 3);
 
                     GameTaskRecordData.Instantiate.CurDialyGot = 1;
+                    UpdateStatus();
 
                     GameGemMulitEffect nEffect = GameGemMulitEffect.Create(GamePopupParent.Instantiate.transform, m_DialyViews[GameTaskRecordData.Instantiate.CurDialyCount - 1].transform.position,
                         GamePopupParent.Instantiate.GemView.IconPos, MoneyType.Gem, "");

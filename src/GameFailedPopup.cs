@@ -118,6 +118,8 @@ public class GameFailedPopup : GamePopupBase
                     // success. A failure shows a tip and leaves the popup open.
                     GameAdsControl.Instantiate.ShowRV("看视频复活", (success) =>
                     {
+                        // A countdown that ran out during the video has already restarted the game.
+                        if (m_PopupClose) return;
                         if (success)
                         {
                             m_GameControl.Revival();
@@ -164,6 +166,13 @@ public class GameFailedPopup : GamePopupBase
         if (m_PopupClose == true) return;
 
         m_PopupClose = true;
+
+        // Every close cancels the countdown, so it cannot restart a revived game.
+        if (m_UniqueId != 0)
+        {
+            LeanTween.cancel(gameObject, m_UniqueId, false);
+            m_UniqueId = 0;
+        }
 
         base.OnCloseButtonClick();
     }

@@ -325,7 +325,7 @@ public class ToolItemData : UnityEngine.ScriptableObject
         {
             return ToolBasemDatasDic[level];
         }
-        return ToolBasemDatasDic[ToolBasemDatasDic.Count - 1];
+        return ToolBasemDatasDic[ToolBasemDatasDic.Count];
     }
     /// <summary>
     /// 每一次增加的矿产为当前矿产 * 1000 / 5714（四舍五入）

@@ -15,9 +15,13 @@ public class GameGemView : MonoBehaviour
     void Start()
     {
         UpdateGem();
-        // This subscribes only and never unsubscribes, so the handler stays attached after this
-        // view is destroyed.
         GameActionLibrary.OnChangeGem += ChangeGem;
+    }
+
+    private void OnDestroy()
+    {
+        // Removes the handler so it is not called on this object after it is destroyed.
+        GameActionLibrary.OnChangeGem -= ChangeGem;
     }
 
     void OnEnable()

@@ -19,8 +19,7 @@ public class GameGlodMinSpeedView : MonoBehaviour
     }
     void UpdateUI()
     {
-        // GlodSpeed/100 is evaluated before the BigInteger cast. If GlodSpeed is an integer, a
-        // value like 150 becomes 1.
-        m_MinSpeedTxt.text = string.Format("{0}/秒", GameData.Instantiate.GetNumStr(GameGlodRecordData.Instantiate.MinSpeedGlod * (System.Numerics.BigInteger)(GameRecordData.Instantiate.GlodSpeed/100)));
+        // The percentage is applied after the multiplication, so 150 gives one and a half times.
+        m_MinSpeedTxt.text = string.Format("{0}/秒", GameData.Instantiate.GetNumStr(GameGlodRecordData.Instantiate.MinSpeedGlod * GameRecordData.Instantiate.GlodSpeed / 100));
     }
 }

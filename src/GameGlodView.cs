@@ -22,8 +22,12 @@ public class GameGlodView : MonoBehaviour
         // Requires a Canvas on this object. ShowOnPopup uses it to control sorting.
         m_Canvas = GetComponent<Canvas>();
         UpdateGlod();
-        // The handler is subscribed with += and this class has no OnDestroy that removes it.
         GameActionLibrary.OnChangeGlod += ChangeGlod;
+    }
+    private void OnDestroy()
+    {
+        // Removes the handler so it is not called on this object after it is destroyed.
+        GameActionLibrary.OnChangeGlod -= ChangeGlod;
     }
     private void OnEnable()
     {

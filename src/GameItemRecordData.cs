@@ -44,15 +44,14 @@ public class GameItemRecordData
     {
         get
         {
-            // Stored with the culture-dependent DateTime.ToString and parsed the same way, so a
-            // culture change between save and load can break parsing.
-            _NextUnlockItemTime=DateTime.Parse( UnityEngine.PlayerPrefs.GetString(NextTimeUnlockItemKey, _NextUnlockItemTime.ToString()));
+            // Stored and parsed in the invariant culture, so a change of device language keeps it readable.
+            _NextUnlockItemTime=DateTime.Parse( UnityEngine.PlayerPrefs.GetString(NextTimeUnlockItemKey, _NextUnlockItemTime.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
             return _NextUnlockItemTime;
         }
         set
         {
             _NextUnlockItemTime = value;
-            UnityEngine.PlayerPrefs.SetString(NextTimeUnlockItemKey, _NextUnlockItemTime.ToString());
+            UnityEngine.PlayerPrefs.SetString(NextTimeUnlockItemKey, _NextUnlockItemTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

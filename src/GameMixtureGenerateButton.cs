@@ -18,8 +18,12 @@ public class GameMixtureGenerateButton : GameUINormalButton {
         base.Init();
         m_MixtureGameControl =FindObjectOfType<MixtureGameControl>();
         UpdateUI();
-        // Subscribed in Init and never removed in this class.
         GameActionLibrary.OnMaxLevelChange += MaxLevelChange;
+    }
+
+    private void OnDestroy()
+    {
+        GameActionLibrary.OnMaxLevelChange -= MaxLevelChange;
     }
 
     private void OnEnable()

@@ -23,6 +23,8 @@ public class GameOfflinePopup : GamePopupBase
 
     private BigInteger m_Glod;
 
+    private bool m_Received;
+
     [SerializeField]
     private Text m_GlodTxt;
     [SerializeField]
@@ -97,6 +99,7 @@ public class GameOfflinePopup : GamePopupBase
 
     private void OnGemBtnClick()
     {
+        if (m_Received) return;
         // The 100 gems are spent before the doubled reward is paid.
         if (GameGemRecordData.Instantiate.Gem >= 100)
         {
@@ -116,6 +119,9 @@ public class GameOfflinePopup : GamePopupBase
     /// </summary>
     private void SetGlod(int multiple = 1)
     {
+        // The reward is paid once; taps during the flying effect pay nothing more.
+        if (m_Received) return;
+        m_Received = true;
         GameGlodRecordData.Instantiate.AddGlod(m_Glod * multiple);
 
         GameGemMulitEffect.Create(transform, m_GlodIconTran.position, GamePopupParent.Instantiate.GlodView.IconPos,

@@ -37,14 +37,13 @@ public class GamePopupParent : MonoBehaviour
 
 
     /// <summary>
-    /// Inverted: true means the blocking mask is hidden. The getter returns the mask's state, so it
-    /// reads true when touches are blocked, the opposite of what the setter takes.
+    /// Inverted: true means the blocking mask is hidden, and the getter reads it back the same way.
     /// </summary>
     public bool OnToucheEnable
     {
         get
         {
-            return m_Mask.activeSelf;
+            return !m_Mask.activeSelf;
         }
         set
         {

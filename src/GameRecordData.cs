@@ -291,15 +291,15 @@ public class GameRecordData
     {
         get
         {
-            // Culture-dependent text round trip, as with the unlock time; MinValue means no
+            // Invariant-culture text round trip, as with the unlock time; MinValue means no
             // offline time saved.
-            m_OfflineTime = DateTime.Parse(PlayerPrefs.GetString(OfflineTimeSaveKey, m_OfflineTime.ToString()));
+            m_OfflineTime = DateTime.Parse(PlayerPrefs.GetString(OfflineTimeSaveKey, m_OfflineTime.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
             return m_OfflineTime;
         }
         set
         {
             m_OfflineTime = value;
-            PlayerPrefs.SetString(OfflineTimeSaveKey, m_OfflineTime.ToString());
+            PlayerPrefs.SetString(OfflineTimeSaveKey, m_OfflineTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

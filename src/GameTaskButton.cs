@@ -20,6 +20,13 @@ public class GameTaskButton : GameUINormalButton
         UpdateRedPointStatus();
     }
 
+    private void OnDestroy()
+    {
+        GameActionLibrary.OnChangeCheckInLabelRedPoint -= UpdateRedPointStatus;
+        GameActionLibrary.OnChangeDailyLabelRedPoint -= UpdateRedPointStatus;
+        GameActionLibrary.OnChangeAchievementLabelRedPoint -= UpdateRedPointStatus;
+    }
+
     private void OnEnable()
     {
         UpdateRedPointStatus();

@@ -92,6 +92,8 @@ public class GameTaskItemView : MonoBehaviour
         GameGemRecordData.Instantiate.AddGem(m_TaskData.Gem);
 
         GameTaskRecordData.Instantiate.SetDialyTaskStatus(m_TaskData.ID, (int)DialyStatus.Received);
+        // The Receive button hides at once, so a second tap during the gem effect pays nothing.
+        UpdateStatus();
 
         GameGemMulitEffect nEffect = GameGemMulitEffect.Create(GamePopupParent.Instantiate.transform, m_GemIconTrans.position,
             GamePopupParent.Instantiate.GemView.IconPos, MoneyType.Gem, "");

@@ -7,13 +7,12 @@ using System;
 /// every getter re-reads storage, so the backing field only serves as the default when a key is
 /// absent.
 /// </summary>
-public class GameTaskRecordData : MonoBehaviour
+public class GameTaskRecordData
 {
 
     static GameTaskRecordData _GameTaskRecordData;
     /// <summary>
-    /// Lazily created with new on first access; because this derives from MonoBehaviour, the
-    /// instance is not attached to any GameObject.
+    /// Lazily created with new on first access, like the other record data classes.
     /// </summary>
     public static GameTaskRecordData Instantiate
     {
@@ -49,9 +48,8 @@ public class GameTaskRecordData : MonoBehaviour
 
         get
         {
-            // Stored with the current culture's DateTime format and parsed the same way, so a
-            // culture change between save and load can make Parse throw.
-            _CurDialyTime = DateTime.Parse(PlayerPrefs.GetString(CurDialyTimeStrSaveKey, _CurDialyTime.ToString()));
+            // Stored and parsed in the invariant culture, so a change of device language keeps it readable.
+            _CurDialyTime = DateTime.Parse(PlayerPrefs.GetString(CurDialyTimeStrSaveKey, _CurDialyTime.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
 
             return _CurDialyTime;
 
@@ -69,7 +67,7 @@ public class GameTaskRecordData : MonoBehaviour
             // Moving to a new day always clears today's claim flag, which also fires the check-in
             // red-dot callback.
             CurDialyGot = 0;
-            PlayerPrefs.SetString(CurDialyTimeStrSaveKey, _CurDialyTime.ToString());
+            PlayerPrefs.SetString(CurDialyTimeStrSaveKey, _CurDialyTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
     /// <summary>
@@ -121,9 +119,8 @@ public class GameTaskRecordData : MonoBehaviour
     public void ResetDialy()
     {
 
-        // Each of these setters also runs its task check and, except the gem count, bumps the
-        // matching lifetime counter by one, so a daily reset adds one to four lifetime achievement
-        // counters.
+        // Each of these setters also runs its task check; a reset to 0 leaves the lifetime
+        // achievement counters as they are.
         DialyLevelCount = 0;
         DialyMixCount = 0;
         DialyRVCount = 0;
@@ -158,9 +155,9 @@ public class GameTaskRecordData : MonoBehaviour
 
 
 
-            // Any assignment counts as one lifetime level, whatever the new value is, including
-            // resets to 0.
-            GameLevelCount++;
+            // Each daily rise counts one lifetime level; the daily reset to 0 counts none.
+            if (value > 0)
+                GameLevelCount++;
             PlayerPrefs.SetInt(DialyLevelCountSaveKey, _DialyLevelCount);
         }
     }
@@ -185,9 +182,9 @@ public class GameTaskRecordData : MonoBehaviour
             if (activityTask != null && activityTask.Condition <= _DialyMixCount)
                 SetDialyTaskStatus(activityTask.ID, (int)TaskStatus.Completed);
 
-            // Same as levels: the lifetime mix counter grows by one per assignment, not by the
-            // difference.
-            GameMixCount++;
+            // Same as levels: the lifetime mix counter grows by one per daily rise.
+            if (value > 0)
+                GameMixCount++;
             PlayerPrefs.SetInt(DialyMixCountSaveKey, _DialyMixCount);
         }
     }
@@ -212,7 +209,8 @@ public class GameTaskRecordData : MonoBehaviour
             if (activityTask != null && activityTask.Condition <= _DialyRVCount)
                 SetDialyTaskStatus(activityTask.ID, (int)TaskStatus.Completed);
 
-            GameRVCount++;
+            if (value > 0)
+                GameRVCount++;
             PlayerPrefs.SetInt(DialyRVCountSaveKey, _DialyRVCount);
         }
     }
@@ -238,7 +236,8 @@ public class GameTaskRecordData : MonoBehaviour
             if (activityTask != null && activityTask.Condition <= _DialyBreakCount)
                 SetDialyTaskStatus(activityTask.ID, (int)TaskStatus.Completed);
 
-            GameBreakCount++;
+            if (value > 0)
+                GameBreakCount++;
             PlayerPrefs.SetInt(DialyBreakCountSaveKey, _DialyBreakCount);
         }
     }

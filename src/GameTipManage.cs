@@ -16,7 +16,7 @@ public class GameTipManage : MonoBehaviour
         {
             if (_tipManager == null)
             {
-                var obj = Instantiate(new GameObject());
+                var obj = new GameObject();
                 obj.name = "TipManage";
                 _tipManager = obj.AddComponent<GameTipManage>();
             }

@@ -53,6 +53,8 @@ public class GameTouchEventControl : MonoBehaviour
                     m_IsTouching = false;
                 }
             }
+            // A touch is also reported as mouse button 0, so the mouse checks are skipped.
+            return;
         }
 
         // Mouse button 0 drives the same callbacks, so clicks start and stop breaking as a touch

@@ -97,6 +97,7 @@ public class GameWinPopup : GamePopupBase
     [SerializeField]
     private Transform m_GlodIconTran;
     private bool m_PopupClose;
+    private bool m_Received;
 
     /// <summary>
     /// multiple is 1 for Receive and 2 after a video; for example, BreakGlod 300 with multiple 2
@@ -104,6 +105,10 @@ public class GameWinPopup : GamePopupBase
     /// </summary>
     void SetGlodAndGem(int multiple = 1)
     {
+        // Paid once; a second Receive or video during the gold fly effect pays nothing more.
+        if (m_Received)
+            return;
+        m_Received = true;
         GameGlodRecordData.Instantiate.AddGlod(GameGlodRecordData.Instantiate.BreakGlod * multiple);
         GameGemRecordData.Instantiate.AddGem(GameGemRecordData.Instantiate.BreakGem * multiple);
 

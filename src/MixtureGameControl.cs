@@ -350,7 +350,11 @@ public class MixtureGameControl : MonoBehaviour
                 {
                     GameRecordData.Instantiate.CurTutorialStep = 2;
                     GameTalkingDataControl.TrackTutorialEvent("新手引导-回收");
-                    HideTutorial();
+                    // A new top level shows step 2 when its unlock popup closes; otherwise it shows now.
+                    if (m_IsMaxLevelChange)
+                        HideTutorial();
+                    else
+                        ShowTutorial();
                     toolView.UpdateView();
                     // m_IsMaxLevelChange is set by OnMaxLevelChange when a merge raises the max
                     // level. It is passed to the effect once and then cleared so a later merge

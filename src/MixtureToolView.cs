@@ -52,11 +52,15 @@ public class MixtureToolView : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     /// </summary>
     private Vector3 Offset = new Vector3(-30, 80, 0);
 
+    void Awake()
+    {
+        // Captured before OnEnable, any tween or drag moves the icon; every reset and bounce
+        // returns to this position.
+        m_IconNormalPos = m_Icon.transform.localPosition;
+    }
+
     void Start()
     {
-        // Captured before any tween or drag moves the icon; every reset and bounce returns to this
-        // position.
-        m_IconNormalPos = m_Icon.transform.localPosition;
         m_Canvas = m_Icon.GetComponent<Canvas>();
         UpdateView();
     }

@@ -95,6 +95,9 @@ public class zzTransparencyCapture
     private static Color getColor(Color pColorWhenBlack, Color pColorWhenWhite)
     {
         float _Alpha = getAlpha(pColorWhenBlack.r, pColorWhenWhite.r);
+        // Only background showed here: fully clear, with no colour to divide out.
+        if (_Alpha == 0)
+            return Color.clear;
         // Colour is recovered by dividing the black-background value by alpha, and alpha uses the
         // red channel only. E.g. black 0.2 with alpha 0.6 gives about 0.33.
         return new Color(pColorWhenBlack.r / _Alpha, pColorWhenBlack.g / _Alpha, pColorWhenBlack.b / _Alpha, _Alpha);

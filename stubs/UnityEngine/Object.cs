@@ -13,17 +13,19 @@ namespace UnityEngine
     public class Object
     {
         internal bool m_Destroyed;
+        /// <summary>Unity's "fake null": destroyed, or a component made with new that no object holds.</summary>
+        internal virtual bool IsGone => m_Destroyed;
         public string name { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = a is null || a.m_Destroyed, bNull = b is null || b.m_Destroyed;
+            bool aNull = a is null || a.IsGone, bNull = b is null || b.IsGone;
             if (aNull || bNull) return aNull && bNull;
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.m_Destroyed;
-        public override bool Equals(object o) => o is Object other ? this == other : (o == null && m_Destroyed);
+        public static implicit operator bool(Object o) => !(o is null) && !o.IsGone;
+        public override bool Equals(object o) => o is Object other ? this == other : (o == null && IsGone);
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
@@ -132,6 +134,7 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject m_GameObject;
+        internal override bool IsGone => m_Destroyed || m_GameObject is null;
         internal void Attach(GameObject go) { m_GameObject = go; name = go.name; }
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.transform;

@@ -33,13 +33,19 @@ public sealed class GamePlayer
         return new GamePlayer(prefs);
     }
 
-    public GamePlayer Play(string commands, string screen = null)
+    /// <summary>Saved dates are written as the game writes them: in the invariant culture.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void SaveInvariant() => System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+
+    /// <summary>Plays the commands; `language` (as "de_DE") is the device language the game runs in.</summary>
+    public GamePlayer Play(string commands, string screen = null, string language = null)
     {
         var psi = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Player.dll")}\" --prefs \"{PrefsPath}\"" + (screen == null ? "" : " --screen " + screen))
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
             WorkingDirectory = WorkDir, StandardOutputEncoding = System.Text.Encoding.UTF8,
         };
+        if (language != null) { psi.Environment["LANG"] = language + ".UTF-8"; psi.Environment.Remove("LC_ALL"); }
         using var p = Process.Start(psi);
         var err = p.StandardError.ReadToEndAsync();
         foreach (var command in commands.Split("; "))

@@ -9,7 +9,7 @@ public class PlatformTests
     {
         var game = GamePlayer.Returning().Play(
             "wait 3; click CloseBtn; wait 1; show; click AutoBtn; wait 1; show; click AutoBtn; click DebugBtn; " +
-            "type LevelInput 4; click Glod1KBtn; click Gem100Btn; wait 1; type Item01 x; show; type Item01 2; type ToolInput 3; " +
+            "type LevelInput 4; click Glod1KBtn; click Gem100Btn; wait 1; type Item01 x; show; type Item01 2; type ToolInput 60; " +
             "type GlodSpeedInput 3; click StoreBtn; show; click TestLevelBtn; wait 1; touch 6; show");
         Assert.Equal("调试", game.Text("Mixture/DebugBtn", 0));
         Assert.Equal("AUTO : ON", game.Text("Mixture/AutoBtn", 1));
@@ -21,7 +21,7 @@ public class PlatformTests
         Assert.Equal("AUTO : OFF", game.Text("Mixture/AutoBtn", 2));
         Assert.Contains("GoldPerSecondTxt: 6/秒", game.Row("Lv.1:", 3)); // 2 a second times gold speed 3
         Assert.Equal("第4关", game.Text("RoundHUD/LevelTxt"));
-        Assert.Equal("180", game.Text("AddBreakGlodEffect/GlodTxt")); // a break pays the level-3 tool's gold
+        Assert.Equal("2,280C", game.Text("AddBreakGlodEffect/GlodTxt")); // a tool past level 50 breaks as the level-50 tool
         Assert.Equal(4, game.Int("CurLevelKey"));
         Assert.Equal(100, game.Int("GemSaveKey"));
     }

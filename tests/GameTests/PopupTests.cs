@@ -66,8 +66,9 @@ public class PopupTests
     [Fact]
     public void StoreItemCountdownReplacesVideoAndClearsRedDots()
     {
+        // The saved unlock time still reads after the device language changes (to German).
         var game = GamePlayer.Returning(2, new JsonObject { ["NextTimeUnlockItemKey"] = PopupKit.Local(TimeSpan.FromMinutes(2)) })
-            .Play("wait 3; click CloseBtn; click StoreBtn; click ItemTab; click ItemTab/RedPoint; show");
+            .Play("wait 3; click CloseBtn; click StoreBtn; click ItemTab; click ItemTab/RedPoint; show", language: "de_DE");
         var next = game.Row("Lv.2:");
         Assert.Matches(@"TimeBG/Time: 00:01:[0-5]\d", next);
         Assert.DoesNotContain("RVBtn", next);
@@ -80,7 +81,7 @@ public class PopupTests
     {
         var game = GamePlayer.Returning().Play(
             "wait 3; click CloseBtn; wait 2; click TaskBtn; click CheckInTab/RedPoint; click DailyTab/RedPoint; show; " +
-            "click ReceiveBtn; wait 2; click Tabs/CheckInTab/RedPoint; show; click CloseBtn; show");
+            "click ReceiveBtn; click ReceiveBtn; wait 2; click Tabs/CheckInTab/RedPoint; show; click CloseBtn; show");
         Assert.Equal("!", game.Text("TaskBtn/RedPoint", 0));
         Assert.Equal("今天", game.Text("Day1/CurDay", 0));
         Assert.True(game.Seen("CheckInTab/RedPoint"));
@@ -134,18 +135,18 @@ public class PopupTests
     [Fact]
     public void OfflinePopupPaysOnceTwiceForGemsOrRefuses()
     {
-        var rich = GamePlayer.Returning(2, new JsonObject { ["GemSaveKey"] = 150 })
-            .Play("wait 3; click GameOfflinePopup/RVBtn; show; click GemBtn; wait 2; show");
+        var rich = GamePlayer.Returning(2, new JsonObject { ["GemSaveKey"] = 250 })
+            .Play("wait 3; click GameOfflinePopup/RVBtn; show; click GemBtn; click GemBtn; wait 2; show");
         long earned = long.Parse(rich.Text("GameOfflinePopup/GlodTxt", 0));
         Assert.True(earned > 0);
         Assert.Equal("视频播放失败", rich.Tip(0));
         Assert.Equal(50000, Gold(rich, 0));
         Assert.Equal(50000 + 2 * earned, Gold(rich, 1));
         Assert.False(rich.Shows("GameOfflinePopup/Title", 1));
-        Assert.Equal(50, rich.Int("GemSaveKey"));
+        Assert.Equal(150, rich.Int("GemSaveKey"));
 
         var poor = GamePlayer.Returning(2, new JsonObject { ["GemSaveKey"] = 50 })
-            .Play("wait 3; click GemBtn; show; click CloseBtn; wait 2; show");
+            .Play("wait 3; click GemBtn; show; click CloseBtn; click CloseBtn; wait 2; show");
         earned = long.Parse(poor.Text("GameOfflinePopup/GlodTxt", 0));
         Assert.Equal("宝石不足", poor.Tip(0));
         Assert.Equal(50000 + earned, Gold(poor, 1));

@@ -27,7 +27,7 @@ public class RoundTests
     {
         // An empty board earns no gold on its own, so the balance moves only by the round's pay.
         var game = GamePlayer.Returning(2, new() { ["CurToolViewLeve1lKey"] = 0, ["CurToolViewLeve2lKey"] = 0 })
-            .Play(Play + "touch 20; show; click OKBtn; show; click RVBtn; show; click ReceiveBtn; wait 2; show");
+            .Play(Play + "touch 20; show; click OKBtn; show; click RVBtn; show; click ReceiveBtn; click ReceiveBtn; wait 2; show");
         Assert.Equal("瓷瓶", game.Text("GameUnlockItemPopup/NameTxt", 0));
         Assert.False(game.Shows("GameWinPopup/Title", 0));
         var earned = game.Text("RoundHUD/BreakGlodTxt", 1);
@@ -37,7 +37,7 @@ public class RoundTests
         Assert.True(game.Shows("GameWinPopup/Title", 2));
         Assert.False(game.Shows("GameWinPopup/Title"));
         Assert.Equal("第3关", game.Text("PlayBtn/LevelTxt"));
-        Assert.Equal(50000 + Num(earned), Num(game.Text("TopHUD/Glod/GlodTxt")));
+        Assert.Equal(50000 + Num(earned), Num(game.Text("TopHUD/Glod/GlodTxt"))); // paid once for two taps
         Assert.Equal("1", game.Text("TopHUD/Gem/GemTxt"));
         Assert.Equal(3, game.Int("CurLevelKey"));
         Assert.Equal(1, game.Int("DialyLevelCountSaveKey"));

@@ -6,7 +6,8 @@ public class RuleTests
     [Fact]
     public void BigAmountsShowCutAtTheSecondCommaWithAUnit()
     {
-        var game = GamePlayer.Returning(2, new() { ["GlodSaveKey"] = "1234567890", ["GetLevel1CurGlodKey"] = "12345678" }).Play("wait 3; show");
+        // Commas and units whatever the device language (here German).
+        var game = GamePlayer.Returning(2, new() { ["GlodSaveKey"] = "1234567890", ["GetLevel1CurGlodKey"] = "12345678" }).Play("wait 3; show", language: "de_DE");
         Assert.Equal("1,234M", game.Text("TopHUD/Glod/GlodTxt"));
         Assert.Equal("12,345K", game.Text("GenerateBtn/GoldTxt"));
     }

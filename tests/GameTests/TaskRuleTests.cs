@@ -9,8 +9,8 @@ public class TaskRuleTests
     {
         var game = GamePlayer.Returning(2, new JsonObject { ["GameMixCountSaveKey"] = 9, ["DialyMixCountSaveKey"] = 4, ["CurDialyGotStrSaveKey"] = 1 }).Play(
             "wait 3; click CloseBtn; wait 2; show; drag Cell1 Cell2; wait 1; click OKBtn; show; click TaskBtn; " +
-            "click DailyTab/RedPoint; click AchievementTab/RedPoint; click AchievementTab; show; click ReceiveBtn; wait 2; " +
-            "click DailyTab; click AchievementTab; show; click DailyTab; show; click ReceiveBtn; wait 2; show; " +
+            "click DailyTab/RedPoint; click AchievementTab/RedPoint; click AchievementTab; show; click ReceiveBtn; click ReceiveBtn; wait 2; " +
+            "click DailyTab; click AchievementTab; show; click DailyTab; show; click ReceiveBtn; click ReceiveBtn; wait 2; show; " +
             "click Tabs/DailyTab/RedPoint; click Tabs/AchievementTab/RedPoint; click CloseBtn; show");
         Assert.False(game.Shows("TaskBtn/RedPoint", 0));
         Assert.Equal("!", game.Text("TaskBtn/RedPoint", 1));
@@ -22,7 +22,7 @@ public class TaskRuleTests
         Assert.Contains("ReceiveBtn/Txt: 领取", mix);
         Assert.Equal(4, game.Count("GoBtn/Txt", 2));
         Assert.Equal(20, game.Count("NoStart", 2));
-        // Received: the next stage opens counting from zero, the received one goes last.
+        // Received (a second tap pays nothing): the next stage opens counting from zero, the received one goes last.
         Assert.Contains("Received: 已领取", game.Row("累计合成锤子10次", 3));
         Assert.Contains("ConditionTxt: 0/50", game.Row("累计合成锤子50次", 3));
         Assert.Contains("GoBtn/Txt: 前往", game.Row("累计合成锤子50次", 3));
@@ -37,8 +37,21 @@ public class TaskRuleTests
         Assert.False(game.Shows("TaskBtn/RedPoint"));
         Assert.Equal(2, game.Int("CurAchievementId6SaveKey"));
         Assert.Equal(0, game.Int("CurAchievementId7SaveKey", 3));
+        Assert.Equal(3, game.Int("CurAchievementId8SaveKey", 3));
         Assert.Equal(0, game.Int("GameMixCountSaveKey", -1));
         Assert.Equal(2, game.Int("CurDialyTaskId2SaveKey"));
+    }
+
+    [Fact]
+    public void ReceivingTheLastStageOfAGroupPaysAndOpensNoFurtherStage()
+    {
+        var prefs = new JsonObject { ["GameLevelCountSaveKey"] = 200, ["CurAchievementId5SaveKey"] = 1, ["CurDialyGotStrSaveKey"] = 1 };
+        for (int id = 1; id <= 4; id++) prefs[$"CurAchievementId{id}SaveKey"] = 2;
+        var game = GamePlayer.Returning(2, prefs).Play("wait 3; click CloseBtn; wait 2; click TaskBtn; click AchievementTab; click ReceiveBtn; wait 2; show");
+        Assert.Contains("Received: 已领取", game.Row("累计通关100次"));
+        Assert.Equal(2, game.Int("CurAchievementId5SaveKey"));
+        Assert.Equal(0, game.Int("GameLevelCountSaveKey", -1));
+        Assert.Equal(200, game.Int("GemSaveKey"));
     }
 
     [Theory]
@@ -51,7 +64,9 @@ public class TaskRuleTests
             ["CurDialyTimeStrSaveKey"] = DateTime.Today.AddDays(-1).ToString(),
             ["CurDialyCountStrSaveKey"] = day,
             ["CurDialyGotStrSaveKey"] = claimed,
-        }).Play("wait 3; click CloseBtn; wait 2; show");
+            ["DialyMixCountSaveKey"] = 4,
+        }).Play("wait 3; click CloseBtn; wait 2; show", language: "de_DE"); // the day saved reads in another device language
+        Assert.Equal(0, game.Int("DialyMixCountSaveKey", -1)); // the new day resets the daily counters
         Assert.Equal("今天", game.Text($"Day{expected}/CurDay"));
         Assert.Equal(1, game.Count("/CurDay"));
         Assert.Equal(expected - 1, game.Count("/Received"));
@@ -70,6 +85,7 @@ public class TaskRuleTests
         Assert.Equal("1", game.Text("Cell1/LevelBG/LevelTxt", 0)); // no swap
         Assert.Equal("2", game.Text("Cell2/LevelBG/LevelTxt", 0));
         Assert.False(game.Shows("Tip1/Txt"));
+        Assert.Equal("把锤子拖到回收区，卖掉它", game.Text("Tip2/Txt")); // no new top level, so no unlock popup to wait for
         Assert.Equal("2", game.Text("Cell3/LevelBG/LevelTxt")); // the asked-for merge
         Assert.Equal(1, game.Int("CurSelectToolLevelKey", 1)); // not equipped
         Assert.Equal(2, game.Int("CurTutorialStepKey"));
