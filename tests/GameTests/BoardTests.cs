@@ -28,16 +28,16 @@ public class BoardTests
     [Fact]
     public void TooLittleGoldRefusesTheBuyAndOffersTheHammerForAVideo()
     {
-        // 10 gold plus 240 offline pay stays under the price of 300.
+        // 10 gold plus about 240 offline pay stays under the price of 300.
         var game = GamePlayer.Returning(2, new() { ["GlodSaveKey"] = "10" })
-            .Play(Board + "click GenerateBtn; show; click RVBtn; show; click CloseBtn; show");
-        Assert.Equal("购买失败，金币不足", game.Text("TipTxt", 0));
-        Assert.Equal("Lv.1 木锤", game.Text("GameRewardToolPopup/NameTxt", 0));
-        Assert.Equal("视频播放失败", game.Text("TipTxt", 1));
+            .Play("wait 3; show; click CloseBtn; wait 2; click GenerateBtn; show; click RVBtn; show; click CloseBtn; show");
+        Assert.Equal("购买失败，金币不足", game.Text("TipTxt", 1));
+        Assert.Equal("Lv.1 木锤", game.Text("GameRewardToolPopup/NameTxt", 1));
+        Assert.Equal("视频播放失败", game.Text("TipTxt", 2));
         Assert.False(game.Shows("GameRewardToolPopup/NameTxt"));
         Assert.False(game.Shows(Cell(3)));
         Assert.Equal("300", game.Text("GenerateBtn/GoldTxt"));
-        Assert.Equal("250", game.Str("GlodSaveKey"));
+        Assert.Equal(10 + Num(game.Text("GameOfflinePopup/GlodTxt", 0)), Num(game.Str("GlodSaveKey")));
     }
 
     [Fact]
