@@ -191,7 +191,7 @@ public class GameControl : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
         List<int> ids = GameGLDData.Instantiate.BreakItemDatas.GetCurLevelUnlockItemId();
-        bool unlockItemPopupCLose=true;
+        bool unlockItemPopupClose=true;
         foreach (int id in ids)
         {
             // Only ids above the saved unlocked id get a popup; for example, with CurUnlockItemIds
@@ -199,13 +199,13 @@ public class GameControl : MonoBehaviour
             if(id>GameItemRecordData.Instantiate.CurUnlockItemIds)
             {
                 GameUnlockItemPopup popup= GameUnlockItemPopup.Create(m_UIControl.transform,GameGLDData.Instantiate.BreakItemDatas.GetItemBaseData(id));
-                unlockItemPopupCLose = false;
+                unlockItemPopupClose = false;
                 popup.OnPopupClose = ()=> {
-                    unlockItemPopupCLose = true;
+                    unlockItemPopupClose = true;
                 };
                 // The popup's close callback sets the flag and this loop polls it every frame, so
                 // the next popup, or the win popup, waits until the current one is closed.
-                while (!unlockItemPopupCLose)
+                while (!unlockItemPopupClose)
                 {
                     yield return new WaitForEndOfFrame();
                 }

@@ -291,27 +291,27 @@ public class ToolItemData : UnityEngine.ScriptableObject
     /// <summary>
     /// 道具数据集合
     /// </summary>
-    private Dictionary<int, ToolItemBaseData> m_ToolBasemDatasDic;
+    private Dictionary<int, ToolItemBaseData> m_ToolBaseDatasDic;
     /// <summary>
     /// 道具数据集合
     /// </summary>
-    public Dictionary<int, ToolItemBaseData> ToolBasemDatasDic
+    public Dictionary<int, ToolItemBaseData> ToolBaseDatasDic
     {
         get
         {
-            if (m_ToolBasemDatasDic == null)
+            if (m_ToolBaseDatasDic == null)
             {
-                m_ToolBasemDatasDic = new Dictionary<int, ToolItemBaseData>();
+                m_ToolBaseDatasDic = new Dictionary<int, ToolItemBaseData>();
                 foreach (var item in m_ToolItemBaseDatas)
                 {
-                    if (!m_ToolBasemDatasDic.ContainsKey(item.ToolLevel))
+                    if (!m_ToolBaseDatasDic.ContainsKey(item.ToolLevel))
                     {
-                        m_ToolBasemDatasDic.Add(item.ToolLevel, item);
+                        m_ToolBaseDatasDic.Add(item.ToolLevel, item);
                     }
 
                 }
             }
-            return m_ToolBasemDatasDic;
+            return m_ToolBaseDatasDic;
         }
     }
     /// <summary>
@@ -321,11 +321,11 @@ public class ToolItemData : UnityEngine.ScriptableObject
     /// <returns></returns>
     public ToolItemBaseData GetToolBaseData(int level)
     {
-        if (ToolBasemDatasDic.ContainsKey(level))
+        if (ToolBaseDatasDic.ContainsKey(level))
         {
-            return ToolBasemDatasDic[level];
+            return ToolBaseDatasDic[level];
         }
-        return ToolBasemDatasDic[ToolBasemDatasDic.Count];
+        return ToolBaseDatasDic[ToolBaseDatasDic.Count];
     }
     /// <summary>
     /// 每一次增加的矿产为当前矿产 * 1000 / 5714（四舍五入）

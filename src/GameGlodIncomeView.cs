@@ -10,13 +10,13 @@ public class GameGlodIncomeView : MonoBehaviour
     [SerializeField] Text m_Income;
     private void Start()
     {
-        Updatem_Income();
+        UpdateIncome();
     }
     private void OnEnable()
     {
-        Updatem_Income();
+        UpdateIncome();
     }
-    public void Updatem_Income()
+    public void UpdateIncome()
     {
         m_Income.text = string.Format("收益x{0}%", GameRecordData.Instantiate.GlodIncome);
 

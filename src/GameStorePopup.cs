@@ -15,7 +15,7 @@ public class GameStorePopup : GamePopupBase
     private RectTransform m_ContentRectTrans;
     private GridLayoutGroup m_ContentLayoutGroup;
 
-    private List<GameObject> m_StoreVies = new List<GameObject>();  //实例化List
+    private List<GameObject> m_StoreViews = new List<GameObject>();  //实例化List
     private LabelType m_CurLabelType;
 
     [SerializeField] private ScrollRect m_ScrollRect;   //滚动视图
@@ -74,20 +74,20 @@ public class GameStorePopup : GamePopupBase
         // not fight the manual position set below.
         m_ScrollRect.enabled = false;
         //先销毁上一次生成物
-        if (m_StoreVies.Count != 0)
+        if (m_StoreViews.Count != 0)
         {
-            foreach (var go in m_StoreVies)
+            foreach (var go in m_StoreViews)
             {
                 Destroy(go);
             }
-            m_StoreVies.Clear();
+            m_StoreViews.Clear();
         }
 
         var gameBaseDatas = GameGLDData.Instantiate.ToolItemDatas.m_ToolItemBaseDatas;
         foreach (var gameBaseData in gameBaseDatas)
         {
             var storeView = GameStoreToolView.Create(m_ContentTrans, gameBaseData);
-            m_StoreVies.Add(storeView.gameObject);
+            m_StoreViews.Add(storeView.gameObject);
         }
         // Height is N cells plus N-1 gaps; e.g. 10 cells of 200 with 20 spacing gives 2180.
         m_ContentRectTrans.sizeDelta = new Vector2(m_ContentRectTrans.sizeDelta.x, m_ContentLayoutGroup.cellSize.y * gameBaseDatas.Count + m_ContentLayoutGroup.spacing.y * (gameBaseDatas.Count - 1));
@@ -110,13 +110,13 @@ public class GameStorePopup : GamePopupBase
     {
         m_ScrollRect.enabled = false;
         //先销毁上一次生成物
-        if (m_StoreVies.Count != 0)
+        if (m_StoreViews.Count != 0)
         {
-            foreach (var go in m_StoreVies)
+            foreach (var go in m_StoreViews)
             {
                 Destroy(go);
             }
-            m_StoreVies.Clear();
+            m_StoreViews.Clear();
         }
         var gameBaseDatas = GameGLDData.Instantiate.BreakItemDatas.m_BreakItemBaseDatas;
         foreach (var gameBaseData in gameBaseDatas)
@@ -125,7 +125,7 @@ public class GameStorePopup : GamePopupBase
             if (gameBaseData.ItemId > GameItemRecordData.Instantiate.CurUnlockItemIds)
             {
                 var storeView = GameStoreItemView.Create(m_ContentTrans, gameBaseData, this);
-                m_StoreVies.Add(storeView.gameObject);
+                m_StoreViews.Add(storeView.gameObject);
             }
         }
 
@@ -135,7 +135,7 @@ public class GameStorePopup : GamePopupBase
             if (gameBaseData.ItemId <= GameItemRecordData.Instantiate.CurUnlockItemIds)
             {
                 var storeView = GameStoreItemView.Create(m_ContentTrans, gameBaseData, this);
-                m_StoreVies.Add(storeView.gameObject);
+                m_StoreViews.Add(storeView.gameObject);
             }
         }
 

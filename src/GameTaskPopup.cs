@@ -84,7 +84,7 @@ public class GameTaskPopup : GamePopupBase
         switch (m_CurLabelType)
         {
             case LabelType.Task_CheckIn:
-                SiwtchCheckIn();
+                SwitchCheckIn();
                 break;
             case LabelType.Task_Daily:
                 SwitchDaily();
@@ -95,7 +95,7 @@ public class GameTaskPopup : GamePopupBase
         }
     }
 
-    private void SiwtchCheckIn()
+    private void SwitchCheckIn()
     {
         DestroyDialyTaskObj();
         DestroyTaskObj();

@@ -27,11 +27,11 @@ public class UIAdaptScale : IUIAdaptItem
         {
             if (item.ratio == ratio)
             {
-                foreach (var traget in this.targets) 
+                foreach (var target in this.targets) 
                 {
-                    if (traget != null)
+                    if (target != null)
                     {
-                        traget.transform.localScale = item.scale;
+                        target.transform.localScale = item.scale;
                     }
                 }
                 return;
