@@ -9,16 +9,16 @@ public class GameAchievementLabelButton : GameLabelButton
     protected override void Init()
     {
         base.Init();
-        OnReadPointChange();
-        GameActionLibrary.OnChangeAchievementLabelRedPoint += OnReadPointChange;
+        OnRedPointChange();
+        GameActionLibrary.OnChangeAchievementLabelRedPoint += OnRedPointChange;
     }
 
 	void OnDestroy () 
     {
-        GameActionLibrary.OnChangeAchievementLabelRedPoint -= OnReadPointChange;
+        GameActionLibrary.OnChangeAchievementLabelRedPoint -= OnRedPointChange;
 	}
 
-    void OnReadPointChange()
+    void OnRedPointChange()
     {
         SetRedPoint(GameGLDData.Instantiate.AchievementDatas.HaveAchievementReceive);
     }

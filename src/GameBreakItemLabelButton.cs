@@ -8,12 +8,12 @@ public class GameBreakItemLabelButton : GameLabelButton
     protected override void Init()
     {
         base.Init();
-        OnReadPointChange();
+        OnRedPointChange();
         // Assigned with =, so a later instance replaces this one as the only listener.
-        GameActionLibrary.OnChangeBreakItemLabelBtnRedPoint = OnReadPointChange;
+        GameActionLibrary.OnChangeBreakItemLabelBtnRedPoint = OnRedPointChange;
     }
 
-    void OnReadPointChange()
+    void OnRedPointChange()
     {
         SetRedPoint(GameItemRecordData.Instantiate.NextUnlockItemTime < System.DateTime.Now && GameItemRecordData.Instantiate.CurUnlockItemIds < GameGLDData.Instantiate.BreakItemDatas.ItemBaseDatasDic.Count);
     }

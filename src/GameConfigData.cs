@@ -15,7 +15,7 @@ public class GameConfigData
     /// <summary>
     /// Paired with the minimum above to form the range used for offline display.
     /// </summary>
-    public static int SHOW_OFFLINE_LIMIT_MAN_TIME = 120;
+    public static int SHOW_OFFLINE_LIMIT_MAX_TIME = 120;
     public static int NEW_SESSION_TIME = 2;//重置会话时间hour
     public static int SHOW_INTERSITITIAL_AFTER_LEVEL = 5;
 

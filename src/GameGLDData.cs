@@ -208,7 +208,7 @@ public class TaskData : UnityEngine.ScriptableObject
     /// </summary>
     /// <param name="id"></param>
     /// <returns></returns>
-    public GameTaskData GetItemBaseData(int id)
+    public GameTaskData GetTaskData(int id)
     {
         if (TaskDatasDic.ContainsKey(id))
         {

@@ -17,19 +17,19 @@ public class GameHeartRecordData
         }
     }
 
-    const string GemHeartKey = "GemHeartKey";
+    const string HeartSaveKey = "GemHeartKey";
     int m_Heart=2;
     public int Heart
     {
         get
         {
-            m_Heart = UnityEngine.PlayerPrefs.GetInt(GemHeartKey, m_Heart);
+            m_Heart = UnityEngine.PlayerPrefs.GetInt(HeartSaveKey, m_Heart);
             return m_Heart;
         }
         set
         {
             m_Heart = value;
-            UnityEngine.PlayerPrefs.SetInt(GemHeartKey, m_Heart);
+            UnityEngine.PlayerPrefs.SetInt(HeartSaveKey, m_Heart);
         }
     }
 

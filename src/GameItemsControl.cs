@@ -323,16 +323,16 @@ public class GameItemsControl : MonoBehaviour
         //获取物品当前速度
         float itemSpeed;
         //默认速度是配置中的速度
-        float nextGlodSpeed = GameConfigData.ItemGlobalGearsSpeed[GameData.Instantiate.Speed - 1];
+        float gearSpeed = GameConfigData.ItemGlobalGearsSpeed[GameData.Instantiate.Speed - 1];
 
-        itemSpeed = nextGlodSpeed;
+        itemSpeed = gearSpeed;
         //判断速度是否最大了
         if (GameData.Instantiate.Speed < GameConfigData.ItemGlobalGearsSpeed.Length)
         {
             //下一个等级速度
             float gearSpeedNext = GameConfigData.ItemGlobalGearsSpeed[GameData.Instantiate.Speed];
             //根据下一等级和当前等级的差值去渐变
-            itemSpeed = itemSpeed + (gearSpeedNext - nextGlodSpeed) * GameData.Instantiate.IntervalSpeed;
+            itemSpeed = itemSpeed + (gearSpeedNext - gearSpeed) * GameData.Instantiate.IntervalSpeed;
         }
 
         // The whole parent scrolls, so the items keep their local positions and are never moved

@@ -61,8 +61,8 @@ public class GameOfflinePopup : GamePopupBase
             m_OfflineTime.text = string.Format("离线时间 {0:D2}分{1:D2}秒", (int)time.TotalMinutes, time.Seconds);
         }
 
-        // Reward seconds are capped at SHOW_OFFLINE_LIMIT_MAN_TIME times 60.
-        var offlineTime = time.TotalSeconds > GameConfigData.SHOW_OFFLINE_LIMIT_MAN_TIME * 60 ? GameConfigData.SHOW_OFFLINE_LIMIT_MAN_TIME * 60 : (int)time.TotalSeconds;
+        // Reward seconds are capped at SHOW_OFFLINE_LIMIT_MAX_TIME times 60.
+        var offlineTime = time.TotalSeconds > GameConfigData.SHOW_OFFLINE_LIMIT_MAX_TIME * 60 ? GameConfigData.SHOW_OFFLINE_LIMIT_MAX_TIME * 60 : (int)time.TotalSeconds;
 
         // Pays half the MinSpeedGlod rate per second: 3600 capped seconds at a rate of 10 give
         // 18000.

@@ -30,9 +30,9 @@ public class GameStoreItemView : MonoBehaviour
 
     public static GameStoreItemView Create(Transform parent, BreakItemBaseData ItemData, GameStorePopup storePopup)
     {
-        var gameStoreToolView = GameLoadTool.Instantiate<GameStoreItemView>("store/GameStoreItemView", parent, GameLoadTool.TransStayOption.Non);
-        gameStoreToolView.Init(ItemData, storePopup);
-        return gameStoreToolView;
+        var gameStoreItemView = GameLoadTool.Instantiate<GameStoreItemView>("store/GameStoreItemView", parent, GameLoadTool.TransStayOption.Non);
+        gameStoreItemView.Init(ItemData, storePopup);
+        return gameStoreItemView;
     }
 
     private void Init(BreakItemBaseData ItemData, GameStorePopup storePopup)

@@ -12,9 +12,9 @@ public class GameStoreNoActiveButton : GameStoreButtonBase
 
     public static GameStoreNoActiveButton Create(Transform parent, ToolItemBaseData data)
     {
-        var gameStoreGlodButton = GameLoadTool.Instantiate<GameStoreNoActiveButton>("Store/GameStoreNoActiveButton", parent, GameLoadTool.TransStayOption.Non);
-        gameStoreGlodButton.InitData(data);
-        return gameStoreGlodButton ;
+        var gameStoreNoActiveButton = GameLoadTool.Instantiate<GameStoreNoActiveButton>("Store/GameStoreNoActiveButton", parent, GameLoadTool.TransStayOption.Non);
+        gameStoreNoActiveButton.InitData(data);
+        return gameStoreNoActiveButton ;
     }
 
     private void InitData(ToolItemBaseData data)

@@ -11,9 +11,9 @@ public class GameStoreRVButton : GameStoreButtonBase
 
     public static GameStoreRVButton Create(Transform parent, ToolItemBaseData data)
     {
-        var gameStoreGlodButton = GameLoadTool.Instantiate<GameStoreRVButton>("Store/GameStoreRVButton", parent, GameLoadTool.TransStayOption.Non);
-        gameStoreGlodButton.InitData(data);
-        return gameStoreGlodButton ;
+        var gameStoreRVButton = GameLoadTool.Instantiate<GameStoreRVButton>("Store/GameStoreRVButton", parent, GameLoadTool.TransStayOption.Non);
+        gameStoreRVButton.InitData(data);
+        return gameStoreRVButton ;
     }
 
     private void InitData(ToolItemBaseData data)
