@@ -41,7 +41,7 @@ public class BreakItemData : ScriptableObject
         {
             // This matches only items that unlock exactly at the current level, not items unlocked
             // at earlier levels.
-            if((item.levelUnlock == GameRecordData.Instantiate.CurLevel))
+            if(item.levelUnlock == GameRecordData.Instantiate.CurLevel)
             {
                 itemIdArr.Add(item.ItemId);
             }

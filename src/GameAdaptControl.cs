@@ -20,7 +20,7 @@ public class GameAdaptControl : MonoBehaviour
     {
         // For example, 1080x2340 gives about 0.46, which is below the threshold, so the shift
         // applies; 1080x1920 gives 0.5625 and is left alone.
-        if((float)Screen.width / (float)Screen.height < 0.55625f)
+        if((float)Screen.width / Screen.height < 0.55625f)
         {
             foreach(var item in this.m_Trans)
             {

@@ -106,13 +106,13 @@ public class GameDialyTaskView : MonoBehaviour
         {
             m_ReceiveBtn.gameObject.SetActive(true);
             m_RVBtn.gameObject.SetActive(true);
-            m_NoReceiveObj.gameObject.SetActive(false);
+            m_NoReceiveObj.SetActive(false);
         }
         else
         {
             m_ReceiveBtn.gameObject.SetActive(false);
             m_RVBtn.gameObject.SetActive(false);
-            m_NoReceiveObj.gameObject.SetActive(true);
+            m_NoReceiveObj.SetActive(true);
         }
 
         foreach (GameDialyView nDialyView in m_DialyViews)

@@ -335,12 +335,12 @@ public class ToolItemData : UnityEngine.ScriptableObject
     {
         System.Numerics.BigInteger glod = GameGlodRecordData.Instantiate.GetLevelCurGlod(level);
         // Integer division floors the added part. For 10000, 10000*1000/5714 gives 1750.
-        System.Numerics.BigInteger finalCurGlod = (glod + (System.Numerics.BigInteger)(glod * (System.Numerics.BigInteger)1000 / (System.Numerics.BigInteger)5714f));
+        System.Numerics.BigInteger finalCurGlod = glod + glod * 1000 / 5714;
         // The remainder decides the rounding. For 10000 the remainder is 500, which is less than
         // 2857, so the result stays 11750.
-        if (glod * (System.Numerics.BigInteger)1000 % (System.Numerics.BigInteger)5714f >= ((System.Numerics.BigInteger)5714f / (System.Numerics.BigInteger)2))
+        if (glod * 1000 % 5714 >= 5714 / 2)
         {
-            finalCurGlod += (System.Numerics.BigInteger)1;
+            finalCurGlod += 1;
         }
         GameGlodRecordData.Instantiate.SetLevelCurGlod(level, finalCurGlod);
     }

@@ -86,7 +86,7 @@ public class GameGlodView : MonoBehaviour
         LeanTween.scale(m_GlodTxt.gameObject, Vector3.one * 1.2f, 0.1f);
         yield return new WaitForSeconds(0.15f);
         UpdateGlod();
-        LeanTween.scale(m_GlodTxt.gameObject, Vector3.one, 0.1f); ;
+        LeanTween.scale(m_GlodTxt.gameObject, Vector3.one, 0.1f);
         yield return new WaitForSeconds(0.1f);
     }
 

@@ -134,7 +134,7 @@ public class GameRecordData
         get
         {
             // Default when unsaved is Category_002, not the field's Category_001.
-            _CurItemCategory = (ItemCategoryId)PlayerPrefs.GetInt(CurItemCategoryKey, (int)(ItemCategoryId.Category_002));
+            _CurItemCategory = (ItemCategoryId)PlayerPrefs.GetInt(CurItemCategoryKey, (int)ItemCategoryId.Category_002);
             return _CurItemCategory;
         }
         set

@@ -17,7 +17,7 @@ public class GameStoreGemButton : GameStoreButtonBase
     {
         var gameStoreGemButton = GameLoadTool.Instantiate<GameStoreGemButton>("Store/GameStoreGemButton", parent, GameLoadTool.TransStayOption.Non);
         gameStoreGemButton.InitData(data);
-        return gameStoreGemButton ;
+        return gameStoreGemButton;
     }
 
     private void InitData(ToolItemBaseData data)

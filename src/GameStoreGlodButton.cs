@@ -19,7 +19,7 @@ public class GameStoreGlodButton : GameStoreButtonBase
     {
         var gameStoreGlodButton = GameLoadTool.Instantiate<GameStoreGlodButton>("Store/GameStoreGlodButton", parent, GameLoadTool.TransStayOption.Non);
         gameStoreGlodButton.InitData(data);
-        return gameStoreGlodButton ;
+        return gameStoreGlodButton;
     }
 
     private void InitData(ToolItemBaseData data)

@@ -14,7 +14,7 @@ public class GameStoreNoActiveButton : GameStoreButtonBase
     {
         var gameStoreNoActiveButton = GameLoadTool.Instantiate<GameStoreNoActiveButton>("Store/GameStoreNoActiveButton", parent, GameLoadTool.TransStayOption.Non);
         gameStoreNoActiveButton.InitData(data);
-        return gameStoreNoActiveButton ;
+        return gameStoreNoActiveButton;
     }
 
     private void InitData(ToolItemBaseData data)

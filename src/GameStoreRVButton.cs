@@ -13,7 +13,7 @@ public class GameStoreRVButton : GameStoreButtonBase
     {
         var gameStoreRVButton = GameLoadTool.Instantiate<GameStoreRVButton>("Store/GameStoreRVButton", parent, GameLoadTool.TransStayOption.Non);
         gameStoreRVButton.InitData(data);
-        return gameStoreRVButton ;
+        return gameStoreRVButton;
     }
 
     private void InitData(ToolItemBaseData data)

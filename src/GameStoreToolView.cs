@@ -36,7 +36,7 @@ public class GameStoreToolView : MonoBehaviour {
         m_LevelTxt.text = string.Format("Lv.{0}:", m_ItemData.ToolLevel);
         if (m_ItemData.ToolLevel > GameToolRecordData.Instantiate.CurToolMaxLevel)
         {
-            m_IconImg.color = new Color(0, 0, 0, 0.5098039f); ;
+            m_IconImg.color = new Color(0, 0, 0, 0.5098039f);
             m_ItemNameTxt.text = "???";
             m_ItemGoldPerSecondTxt.text = "???/秒";
         }
