@@ -45,7 +45,7 @@ public class AchievementData : ScriptableObject
         // there is none.
         foreach (var item in m_AchievementDatas)
         {
-            if (item.Type == type && GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == 0)
+            if (item.Type == type && GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == (int)DialyStatus.NoTask)
             {
                 return item;
             }
@@ -57,8 +57,8 @@ public class AchievementData : ScriptableObject
     {
         foreach (var item in m_AchievementDatas)
         {
-            // The same lookup, but for status 3.
-            if (item.Type == type && GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == 3)
+            // The same lookup, but for NoStart.
+            if (item.Type == type && GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == (int)DialyStatus.NoStart)
             {
                 return item;
             }
@@ -73,11 +73,10 @@ public class AchievementData : ScriptableObject
         get
         {
             bool have = false;
-            // The loop keeps going after a match. The result is true if any achievement has status
-            // 1.
+            // The loop keeps going after a match. The result is true if any achievement is Tasking.
             foreach (var item in m_AchievementDatas)
             {
-                if (GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == 1)
+                if (GameTaskRecordData.Instantiate.GetAchievementStatus(item.ID) == (int)DialyStatus.Tasking)
                 {
                     have = true;
                 }

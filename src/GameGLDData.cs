@@ -224,7 +224,7 @@ public class TaskData : UnityEngine.ScriptableObject
     {
         foreach (GameTaskData item in m_TaskDatas)
         {
-            if ( item.Type == type&& GameTaskRecordData.Instantiate.GetDialyTaskStatus(item.ID) == 0)
+            if ( item.Type == type&& GameTaskRecordData.Instantiate.GetDialyTaskStatus(item.ID) == (int)DialyStatus.NoTask)
             {
                 return item;
             }
@@ -232,7 +232,8 @@ public class TaskData : UnityEngine.ScriptableObject
         return null;
     }
     /// <summary>
-    /// True if any task has daily status 1. The loop does not stop early, so every task is checked.
+    /// True if any task is Tasking (ready to claim). The loop does not stop early, so every task is
+    /// checked.
     /// </summary>
     public bool HaveDialyTaskReceive
     {
@@ -241,7 +242,7 @@ public class TaskData : UnityEngine.ScriptableObject
             bool isSure = false;
             foreach (GameTaskData item in m_TaskDatas)
             {
-                if (GameTaskRecordData.Instantiate.GetDialyTaskStatus(item.ID)==1)
+                if (GameTaskRecordData.Instantiate.GetDialyTaskStatus(item.ID) == (int)DialyStatus.Tasking)
                 {
                     isSure = true;
                 }
