@@ -378,8 +378,7 @@ public class MixtureGameControl : MonoBehaviour
             {
                 GameRecordData.Instantiate.CurTutorialStep = 3;
                 GameTalkingDataControl.TrackTutorialEvent("新手引导-替换锤子");
-                // The step is advanced before ShowTutorial, so the popup for step 3 is built. It
-                // also runs before OnRecoverClick, which is the order the shown code uses.
+                // The step is advanced before ShowTutorial, so the popup for step 3 is built.
                 ShowTutorial();
                 OnRecoverClick(toolView);
                 m_RecoverView.gameObject.SetActive(false);
